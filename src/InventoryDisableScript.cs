@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class InventoryDisableScript : MonoBehaviour
+{
+
+    /// <summary>
+    /// Closing the inventory by disabling this object always clears the camera script's click lock,
+    /// whichever path disabled it.
+    /// </summary>
+    public CameraTouchRotation _camTouchScripts;
+    void OnDisable()
+    {
+        _camTouchScripts._invenOpenObjClickLock = false;
+    }
+
+}
