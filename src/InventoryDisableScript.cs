@@ -7,7 +7,7 @@ public class InventoryDisableScript : MonoBehaviour
     /// Closing the inventory by disabling this object always clears the camera script's click lock,
     /// whichever path disabled it.
     /// </summary>
-    public CameraTouchRotation _camTouchScripts;
+    public MoveCameraScript _camTouchScripts;
     void OnDisable()
     {
         _camTouchScripts._invenOpenObjClickLock = false;

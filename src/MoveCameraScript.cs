@@ -5,6 +5,7 @@ public class MoveCameraScript : MonoBehaviour
 {
     public Flowchart flowchart;
     public bool canMove = true;
+    public bool _invenOpenObjClickLock = false;
 
     public float rotationSpeed = 2f;
     public float lerpSpeed = 5f;
@@ -27,6 +28,7 @@ public class MoveCameraScript : MonoBehaviour
     void FixedUpdate()
     {
         if (!canMove) return;
+        if (_invenOpenObjClickLock) return;
         isMoving = flowchart.GetBooleanVariable("isMoving");
         if (isMoving) return;
 
