@@ -52,6 +52,7 @@ public class InventoryControlScript : MonoBehaviour
     /// </summary>
     void Init()
     {
+        InitGameObject();
         InitInventory();
         CloseInventory();
         DisplayPageButton();
@@ -244,9 +245,9 @@ public class InventoryControlScript : MonoBehaviour
     public void ClearDragZone()
     {
         Debug.Log("ClearDragZone");
-        foreach (Transform child in DragZone.transform)
+        while (DragZone.transform.childCount > 0)
         {
-            child.SetParent(Bag.transform);
+            DragZone.transform.GetChild(0).SetParent(Bag.transform);
         }
     }
 
@@ -324,6 +325,7 @@ public class InventoryControlScript : MonoBehaviour
 
     void SetMoveActive(bool isActive)
     {
+        FindObjectOfType<MoveCameraScript>()._invenOpenObjClickLock = !isActive;
     }
 
     /// <summary>

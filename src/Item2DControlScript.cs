@@ -66,10 +66,9 @@ public class Item2DControlScript : MonoBehaviour
     {
         Debug.Log("HideItemWindow");
         ItemDescription.GetComponent<Text>().text = string.Empty;
-        // Reparenting while iterating the same transform's children can skip entries; the result
-        // depends on how many children there are.
-        foreach (Transform child in ItemWindow.transform)
+        while (ItemWindow.transform.childCount > 0)
         {
+            Transform child = ItemWindow.transform.GetChild(0);
             child.SetParent(Items.transform);
             child.gameObject.GetComponent<RectTransform>().anchoredPosition3D = Vector3.zero;
         }

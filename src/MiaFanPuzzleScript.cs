@@ -23,7 +23,7 @@ public class MiaFanPuzzleScript : MonoBehaviour
     {
         int nRotation = (int)Mathf.Round(tile.transform.eulerAngles.z / 90f);
 
-        if (nRotation == 0)
+        if (nRotation % 4 == 0)
         {
             return true;
         }
