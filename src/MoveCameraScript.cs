@@ -25,7 +25,7 @@ public class MoveCameraScript : MonoBehaviour
     /// Look-around is ignored while disabled or while a route move is running, so a swipe cannot
     /// fight the path tween.
     /// </summary>
-    void FixedUpdate()
+    void Update()
     {
         if (!canMove) return;
         if (_invenOpenObjClickLock) return;

@@ -8,6 +8,6 @@ public class MoveTitle : MonoBehaviour {
 		// The target's local position is read on each call, so moving the target changes the
 		// destination.
 		targetPos = target.transform.localPosition;
-		iTween.MoveTo(gameObject, iTween.Hash("position" ,targetPos ,"islocal",true, "time",2f,"easytype",iTween.EaseType.easeOutBack));
+		iTween.MoveTo(gameObject, iTween.Hash("position" ,targetPos ,"islocal",true, "time",2f,"easetype",iTween.EaseType.easeOutBack));
 	}
 }
