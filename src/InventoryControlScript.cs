@@ -137,7 +137,7 @@ public class InventoryControlScript : MonoBehaviour
 
         // Shrinks the whole inventory on short screens only, e.g. a 600-pixel-high screen gives
         // 0.8; screens at or above 750 keep scale 1.
-        float scale = (Screen.height >= 750) ? 1f : (float)Screen.height / 750f;
+        float scale = (Screen.height >= 750) ? 1f : Screen.height / 750f;
         InventorySizeWrapper.transform.localScale = Vector3.one * scale;
     }
 

@@ -23,7 +23,7 @@ public class MoveToTargetUI : MonoBehaviour
     {
         // Viewport coordinates run from 0 to 1 starting at the bottom-left, so (0.5, 0.5) on a
         // 1920x1080 canvas becomes (960, 540).
-        Vector2 screenPos = (Vector2)camera.WorldToViewportPoint(pos);
+        Vector2 screenPos = camera.WorldToViewportPoint(pos);
         screenPos.x = screenPos.x * canvas.sizeDelta.x;
         screenPos.y = screenPos.y * canvas.sizeDelta.y;
         return screenPos;
