@@ -284,9 +284,6 @@ public class InventoryControlScript : MonoBehaviour
     void DisplayPageButton()
     {
         int items = ItemCount();
-        int page = ContentPage();
-
-        int height = 132 * items;
 
         Vector3 pos = Content.GetComponent<RectTransform>().anchoredPosition3D;
 
@@ -336,8 +333,7 @@ public class InventoryControlScript : MonoBehaviour
     {
         RectTransform contentRect = Content.GetComponent<RectTransform>();
         Vector3 pos = contentRect.anchoredPosition3D;
-        int page = (int)(Mathf.Round(pos.y / pageHeight));
-        return page;
+        return (int)Mathf.Round(pos.y / pageHeight);
     }
 
 }
