@@ -123,9 +123,9 @@ public class InventoryControlScript : MonoBehaviour
     /// </summary>
     void InitInventory()
     {
-        Vector2 contentVector = new Vector2(itemHeight + 12f, frameHeight);
+        Vector2 frameSize = new Vector2(itemHeight + 12f, frameHeight);
         RectTransform frameRect = Frame.GetComponent<RectTransform>();
-        frameRect.sizeDelta = contentVector;
+        frameRect.sizeDelta = frameSize;
         frameRect.anchoredPosition3D = frameClosePos;
 
         float items = ItemCount();
